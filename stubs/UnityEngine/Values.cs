@@ -125,7 +125,6 @@ namespace UnityEngine
 
     public enum KeyCode
     {
-        None,
         W
     }
 
