@@ -43,8 +43,7 @@ public class PickUpScript : MonoBehaviour
             pSM.spawnTime += pSM.timeGap;
             activationTime = Time.time;
             Destroy(this.gameObject);
-
+            snailS.pickUpActive = true;
         }
-        snailS.pickUpActive = true;
     }
 }

@@ -1,3 +1,5 @@
+using System;
+using System.IO;
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -119,6 +121,14 @@ public class GameTests
         Play.Run(null, "1 1.RightY=1");
         string bullet = pickUps[0].pickUpName == "Twig" ? "bullet" : pickUps[0].pickUpName.ToLower() + "bullet";
         Assert.Equal(bullet, Play.Get<SpriteRenderer>("Player0bullet").sprite.name);
+
+        // A bullet that flies through a pick-up leaves it be
+        StringWriter errors = new StringWriter();
+        Play.Get<Transform>("Player0bullet").position = pickUps[1].transform.position;
+        Console.SetError(errors);
+        Program.Execute("1");
+        Assert.DoesNotContain("Exception", errors.ToString());
+        Assert.Equal(2, spawner.activePickUps);
         Play.Run(null, "350 1.RightY=0");
         Assert.Equal("", snail.pickUpName);
     }
