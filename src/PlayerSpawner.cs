@@ -63,8 +63,8 @@ public class PlayerSpawner : MonoBehaviour
                 shellTrans.GetComponent<SpriteRenderer>().sprite = shells[pc.shellID];
                 trans.Find("body").GetComponent<SpriteRenderer>().sprite = bodies[pc.bodyID];
 
-                var netscript = p.GetComponent<PlayerScript>();
-                netscript.playerConfiguration = pc;
+                var playerScript = p.GetComponent<PlayerScript>();
+                playerScript.playerConfiguration = pc;
                 
             }
         }
