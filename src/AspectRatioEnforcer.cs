@@ -4,7 +4,7 @@ public class AspectRatioEnforcer : MonoBehaviour {
     public float targetWidth = 16f, targetHeight = 9f;
     void Start() {
         float targetRatio = targetWidth / targetHeight;
-        float deviceRatio = (float)Screen.width / (float)Screen.height / targetRatio;
+        float deviceRatio = (float)Screen.width / Screen.height / targetRatio;
         var cam = GetComponent<Camera>();
         if (deviceRatio < 1.0f) {
             var rect = cam.rect;

@@ -121,7 +121,7 @@ public class SnailShooting : MonoBehaviour {
 			bulletNum = 0;
 		}
 
-		bullet = Instantiate(bulletPrefabs[bulletNum]) as GameObject;		// Instantiates the bullet with the bullet number given by the pick-up
+		bullet = Instantiate(bulletPrefabs[bulletNum]);						// Instantiates the bullet with the bullet number given by the pick-up
 		bullet.name = this.name + "bullet";									// names the bullet so it doesn't interfere with the player 
 		bullet.transform.position = bulletExitPoint.transform.position;		// starts the bullet at the exit point on the gun
 
