@@ -22,15 +22,12 @@ public class PickUpSpawnManager : MonoBehaviour
 
     Vector2 SpawnPos()
     {
-        Vector2 getPos = new Vector2(0f, 0f);
-        getPos = availablePos[Random.Range(0, availablePos.Count)];
-        return getPos;
+        return availablePos[Random.Range(0, availablePos.Count)];
     }
 
     GameObject PickUpType()
     {
-        GameObject pickUp = pickUps[Random.Range(0, pickUps.Length)];
-        return pickUp;
+        return pickUps[Random.Range(0, pickUps.Length)];
     }
 
     // Start is called before the first frame update
