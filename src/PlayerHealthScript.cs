@@ -28,7 +28,7 @@ public class PlayerHealthScript : MonoBehaviour
             GameObject.FindGameObjectWithTag("GameObject").GetComponent<GameObjScript>().players -= 1;
             if (gameObject.name == "Player0")
             {
-                gameDataScript.player0dead = true; ;
+                gameDataScript.player0dead = true;
             }
             if (gameObject.name == "Player1")
             {
